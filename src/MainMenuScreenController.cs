@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A screen that adds nothing to ScreenHelper, kept as its own type for the main menu.
+/// </summary>
+public class MainMenuScreenController : ScreenHelper {
+}
