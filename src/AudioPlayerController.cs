@@ -97,7 +97,7 @@ public class AudioPlayerController : Singleton<AudioPlayerController>
             return null;
         }
     }
-    public void PlayClip(Audio.AudioClips.AudioClipRef audioClipRef,float delay,bool isloop)
+    public void PlayClip(Audio.AudioClips.AudioClipRef audioClipRef,float delay = 0f,bool isloop = false)
     {
         AudioSource asr = LoadClip(audioClipRef);
         if (asr != null)

@@ -1,5 +1,5 @@
 using System;
-using Audio;
+using AudioClips = Audio.AudioClips;
 using UnityEngine;
 
 public class AudioTypeButton : MonoBehaviour {

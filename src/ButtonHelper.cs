@@ -1,4 +1,4 @@
-using DallaTec;
+using PanelButton = DallaTec.PanelButton;
 using System;
 using UnityEngine;
 

@@ -51,7 +51,7 @@ public class InteractionController : MonoBehaviour {
 		
 		if(Input.GetMouseButtonDown(0))
 		{
-			if(CanInteract && Singleton<LevelDataHelper>.Instance.CurrentGamePlayType == GamePlayType.NormalPlay)
+			if(CanInteract && Singleton<LevelDataHelper>.Instance.CurrentGamePlayType == GamePlayType.UserPlay)
 			{
 				if(Singleton<LevelDataHelper>.Instance.CurrentPlayMode == GamePlayMode.CountMode || Singleton<LevelDataHelper>.Instance.CurrentPlayMode == GamePlayMode.TimerMode)
 				{
@@ -73,7 +73,7 @@ public class InteractionController : MonoBehaviour {
 				
 		if(Input.GetMouseButtonUp(0))
 		{
-			if(CanInteract && Singleton<LevelDataHelper>.Instance.CurrentGamePlayType == GamePlayType.NormalPlay)
+			if(CanInteract && Singleton<LevelDataHelper>.Instance.CurrentGamePlayType == GamePlayType.UserPlay)
 			{
 				if(Singleton<LevelDataHelper>.Instance.CurrentPlayMode == GamePlayMode.CountMode || Singleton<LevelDataHelper>.Instance.CurrentPlayMode == GamePlayMode.TimerMode)
 				{
@@ -133,7 +133,7 @@ public class InteractionController : MonoBehaviour {
 					
 			// Auto play needs only a release, not a tile or swipe, and only while the mode is
 			// NoneMode.
-			if(CanInteract && Singleton<LevelDataHelper>.Instance.CurrentGamePlayType == GamePlayType.AutoPlay && Singleton<LevelDataHelper>.Instance.CurrentPlayMode == GamePlayMode.NoneMode)
+			if(CanInteract && Singleton<LevelDataHelper>.Instance.CurrentGamePlayType == GamePlayType.AutoPlay && Singleton<LevelDataHelper>.Instance.CurrentPlayMode == GamePlayMode.None)
 			{
 				OnAutoPlayInteractionComplete(System.EventArgs.Empty);
 			}		

@@ -54,7 +54,7 @@ public class LevelData : MonoBehaviour {
 		
 		// NoneMode runs anyway; the log is the only warning, and swipe input then ignores the
 		// level.
-		if(this.GamePlayMode == global::GamePlayMode.NoneMode)
+		if(this.GamePlayMode == global::GamePlayMode.None)
 		{
 			Debug.Log("===============================================Pls change game play mode to timmer or counter ==================");
 		}

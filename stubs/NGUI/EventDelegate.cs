@@ -1,0 +1,28 @@
+// Small working replacement of NGUI's EventDelegate (NGUI is the UI kit): a callback that a button or slider runs.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    Callback mCallback;
+
+    public EventDelegate(Callback call)
+    {
+        mCallback = call;
+    }
+
+    public void Execute()
+    {
+        mCallback();
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        // By index, so a callback may add to the list while it runs.
+        for (int i = 0; i < list.Count; i++)
+        {
+            list[i].Execute();
+        }
+    }
+}
