@@ -1,0 +1,146 @@
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity.FB): init, login with read permissions,
+// feed share, app events and app links, answered in place. Login signs in a stand-in user; a share
+// answers with a post id made from what was shared.
+using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+using UnityEngine;
+
+namespace Facebook.Unity
+{
+    public delegate void InitDelegate();
+
+    public static class FB
+    {
+        public enum TestOutcome
+        {
+            Success,
+            Cancelled,
+            Error
+        }
+
+        /// <summary>
+        /// For tests: how the next logins end. Success unless a test sets Cancelled or Error.
+        /// </summary>
+        public static TestOutcome TestLoginOutcome { get; set; }
+
+        /// <summary>
+        /// For tests: how the next feed shares end. Success unless a test sets Cancelled or Error.
+        /// </summary>
+        public static TestOutcome TestShareOutcome { get; set; }
+
+        private const string UserId = "100000000000001";
+
+        public static string AppId
+        {
+            get { return "100000000000000"; }
+        }
+
+        public static bool IsInitialized { get; private set; }
+
+        public static bool IsLoggedIn { get; private set; }
+
+        public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
+        {
+            IsInitialized = true;
+            Debug.Log("FB initialised, app id " + AppId);
+            if (onInitComplete != null)
+            {
+                onInitComplete();
+            }
+        }
+
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<IResult> callback)
+        {
+            ResultBase result;
+            switch (TestLoginOutcome)
+            {
+                case TestOutcome.Cancelled:
+                    result = new ResultBase(null, true, "{\"cancelled\":true}");
+                    break;
+                case TestOutcome.Error:
+                    result = new ResultBase("The login failed.", false, "{\"error\":\"The login failed.\"}");
+                    break;
+                default:
+                    IsLoggedIn = true;
+                    string token = Guid.NewGuid().ToString("N");
+                    result = new ResultBase(null, false,
+                        "{\"user_id\":\"" + UserId + "\",\"access_token\":\"" + token
+                        + "\",\"granted_permissions\":\"" + string.Join(",", permissions) + "\"}");
+                    break;
+            }
+            callback(result);
+        }
+
+        /// <summary>
+        /// Signs the stand-in user out.
+        /// </summary>
+        public static void LogOut()
+        {
+            IsLoggedIn = false;
+        }
+
+        public static void FeedShare(string toId, Uri link, string linkName, string linkCaption, string linkDescription,
+                                     Uri picture, string mediaSource, FacebookDelegate<IResult> callback)
+        {
+            ResultBase result;
+            switch (TestShareOutcome)
+            {
+                case TestOutcome.Cancelled:
+                    result = new ResultBase(null, true, "{\"cancelled\":true}");
+                    break;
+                case TestOutcome.Error:
+                    result = new ResultBase("The share failed.", false, "{\"error\":\"The share failed.\"}");
+                    break;
+                default:
+                    byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(link + "\n" + linkName));
+                    string postId = UserId + "_" + Convert.ToHexString(hash, 0, 8).ToLowerInvariant();
+                    result = new ResultBase(null, false, "{\"postId\":\"" + postId + "\"}");
+                    break;
+            }
+            callback(result);
+        }
+
+        public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
+        {
+            StringBuilder line = new StringBuilder("FB app event: " + logEvent);
+            if (valueToSum.HasValue)
+            {
+                line.Append(" value " + valueToSum.Value);
+            }
+            if (parameters != null)
+            {
+                foreach (KeyValuePair<string, object> parameter in parameters)
+                {
+                    line.Append(" " + parameter.Key + "=" + parameter.Value);
+                }
+            }
+            Debug.Log(line.ToString());
+        }
+
+        /// <summary>
+        /// No app link opened the app, so the result's Url is empty.
+        /// </summary>
+        public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
+        {
+            callback(new AppLinkResult());
+        }
+
+        public static class Mobile
+        {
+            public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback)
+            {
+                callback(new AppLinkResult());
+            }
+        }
+
+        public static class Android
+        {
+            public static string KeyHash
+            {
+                get { return "c3RhbmQtaW4ta2V5LWhhc2g="; }
+            }
+        }
+    }
+}
