@@ -70,7 +70,7 @@ namespace Facebook.Unity.Example
                 Status = "Empty";
                 LastResponse = "Empty Response";
             }
-            LogView.AddLog(result.ToString());
+            LogView.AddLog(LastResponse);
         }
 
         void OnGUI()
@@ -86,19 +86,8 @@ namespace Facebook.Unity.Example
 
     public static class LogView
     {
-        private static List<string> lines = new List<string>();
-
-        /// <summary>
-        /// Every line logged so far, oldest first.
-        /// </summary>
-        public static IList<string> Lines
-        {
-            get { return lines.AsReadOnly(); }
-        }
-
         public static void AddLog(string log)
         {
-            lines.Add(log);
             Debug.Log(log);
         }
     }

@@ -26,11 +26,6 @@ namespace Facebook.Unity
         public bool Cancelled { get; private set; }
 
         public string RawResult { get; private set; }
-
-        public override string ToString()
-        {
-            return "Error: " + Error + ", Cancelled: " + Cancelled + ", RawResult: " + RawResult;
-        }
     }
 
     /// <summary>
