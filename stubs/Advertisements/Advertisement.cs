@@ -2,6 +2,7 @@
 // frames and end with a ShowResult. An ad is there to show when the machine is online and the
 // GAME_NO_ADS setting is not 1.
 using System;
+using GoogleMobileAds.Api;
 using UnityEngine;
 
 namespace UnityEngine.Advertisements
@@ -54,7 +55,7 @@ namespace UnityEngine.Advertisements
             get { return showingOn != null; }
         }
 
-        private static AdvertisementRunner showingOn;
+        private static AdRunner showingOn;
 
         public static void Initialize(string gameId, bool testMode)
         {
@@ -64,13 +65,13 @@ namespace UnityEngine.Advertisements
 
         public static bool isReady(string placementId)
         {
-            return isInitialized && AdAvailable();
+            return isInitialized && AdRunner.AdAvailable();
         }
 
         public static void Show(string placementId, ShowOptions options)
         {
             ShowResult result = isReady(placementId) ? TestShowResult : ShowResult.Failed;
-            showingOn = AdvertisementRunner.After(VideoFrames, () =>
+            showingOn = AdRunner.After(VideoFrames, () =>
             {
                 showingOn = null;
                 Debug.Log("Advertisement " + placementId + ": " + result);
@@ -82,11 +83,5 @@ namespace UnityEngine.Advertisements
         }
 
         private const int VideoFrames = 5;
-
-        private static bool AdAvailable()
-        {
-            return Application.internetReachability != NetworkReachability.NotReachable
-                && Environment.GetEnvironmentVariable("GAME_NO_ADS") != "1";
-        }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Google Mobile Ads SDK: the object that delivers the SDK's events on later
-// frames, and whether an ad is there to load.
+// Part of the stand-ins for the two ad SDKs (Google Mobile Ads and Unity Ads): the object that
+// delivers their events on later frames, and whether an ad is there to load.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -20,17 +20,19 @@ namespace GoogleMobileAds.Api
         }
 
         /// <summary>
-        /// Runs the action the given number of frames from now (at least one).
+        /// Runs the action the given number of frames from now (at least one) and returns the
+        /// runner, which compares equal to null once an engine reset has destroyed it.
         /// </summary>
-        public static void After(int frames, Action action)
+        public static AdRunner After(int frames, Action action)
         {
             if (instance == null)
             {
-                GameObject runner = new GameObject("(sdk) GoogleMobileAds");
+                GameObject runner = new GameObject("(sdk) Ads");
                 instance = runner.AddComponent<AdRunner>();
                 DontDestroyOnLoad(runner);
             }
             instance.StartCoroutine(Wait(frames, action));
+            return instance;
         }
 
         private static IEnumerator Wait(int frames, Action action)
