@@ -204,15 +204,15 @@ namespace UnityEngine
             if (m != null && m.GetParameters().Length == 0) Call(b, m, null);
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+            if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
+            for (Type t = type; t != null && found == null; t = t.BaseType)
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-                if (m != null) return m;
-            }
-            return null;
+            return methods[(type, name)] = found;
         }
 
         internal static void Call(object target, MethodInfo m, object[] args)
