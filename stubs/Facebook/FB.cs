@@ -53,24 +53,13 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<IResult> callback)
         {
-            ResultBase result;
-            switch (TestLoginOutcome)
+            callback(Answer(TestLoginOutcome, "The login failed.", () =>
             {
-                case TestOutcome.Cancelled:
-                    result = new ResultBase(null, true, "{\"cancelled\":true}");
-                    break;
-                case TestOutcome.Error:
-                    result = new ResultBase("The login failed.", false, "{\"error\":\"The login failed.\"}");
-                    break;
-                default:
-                    IsLoggedIn = true;
-                    string token = Guid.NewGuid().ToString("N");
-                    result = new ResultBase(null, false,
-                        "{\"user_id\":\"" + UserId + "\",\"access_token\":\"" + token
-                        + "\",\"granted_permissions\":\"" + string.Join(",", permissions) + "\"}");
-                    break;
-            }
-            callback(result);
+                IsLoggedIn = true;
+                string token = Guid.NewGuid().ToString("N");
+                return "{\"user_id\":\"" + UserId + "\",\"access_token\":\"" + token
+                    + "\",\"granted_permissions\":\"" + string.Join(",", permissions) + "\"}";
+            }));
         }
 
         /// <summary>
@@ -84,22 +73,27 @@ namespace Facebook.Unity
         public static void FeedShare(string toId, Uri link, string linkName, string linkCaption, string linkDescription,
                                      Uri picture, string mediaSource, FacebookDelegate<IResult> callback)
         {
-            ResultBase result;
-            switch (TestShareOutcome)
+            callback(Answer(TestShareOutcome, "The share failed.", () =>
+            {
+                byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(link + "\n" + linkName));
+                return "{\"postId\":\"" + UserId + "_" + Convert.ToHexString(hash, 0, 8).ToLowerInvariant() + "\"}";
+            }));
+        }
+
+        /// <summary>
+        /// A cancelled or failed answer as a test set it, else the success that the call makes.
+        /// </summary>
+        private static ResultBase Answer(TestOutcome outcome, string error, Func<string> success)
+        {
+            switch (outcome)
             {
                 case TestOutcome.Cancelled:
-                    result = new ResultBase(null, true, "{\"cancelled\":true}");
-                    break;
+                    return new ResultBase(null, true, "{\"cancelled\":true}");
                 case TestOutcome.Error:
-                    result = new ResultBase("The share failed.", false, "{\"error\":\"The share failed.\"}");
-                    break;
+                    return new ResultBase(error, false, "{\"error\":\"" + error + "\"}");
                 default:
-                    byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(link + "\n" + linkName));
-                    string postId = UserId + "_" + Convert.ToHexString(hash, 0, 8).ToLowerInvariant();
-                    result = new ResultBase(null, false, "{\"postId\":\"" + postId + "\"}");
-                    break;
+                    return new ResultBase(null, false, success());
             }
-            callback(result);
         }
 
         public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
