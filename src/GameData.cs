@@ -214,7 +214,7 @@ public class GameData : Singleton<GameData>
 
         PlayerPrefs.SetInt("IndexForOpenedLevel", 1);
         PlayerPrefs.SetInt("LevelSolutionsCount", DefaultLevelSolutionsCount);
-        PlayerPrefs.SetInt("LockedLevel_1", 5);
+        PlayerPrefs.SetInt("LockedLevel_1", 1);
         PlayerPrefs.SetInt("LockedLevel_2", 2);
         PlayerPrefs.SetInt("LockedLevel_3", 3);
         PlayerPrefs.SetInt("LockedLevel_4", 4);
