@@ -58,18 +58,12 @@ namespace UnityEngine
         {
             get { return Engine.FrameTime; }
         }
-
-        public static int frameCount
-        {
-            get { return Engine.frame; }
-        }
     }
 
     public static class Input
     {
         internal static bool down;
         internal static bool up;
-        internal static bool held;
 
         public static Vector3 mousePosition { get; internal set; }
 
@@ -83,14 +77,9 @@ namespace UnityEngine
             return button == 0 && up;
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && held;
-        }
-
         internal static void Clear()
         {
-            down = up = held = false;
+            down = up = false;
             mousePosition = Vector3.zero;
         }
     }

@@ -87,8 +87,8 @@ namespace UnityEngine
         public static void Touch(Vector3 screenPoint, bool down)
         {
             Input.mousePosition = screenPoint;
-            if (down) Input.down = Input.held = true;
-            else { Input.up = true; Input.held = false; }
+            if (down) Input.down = true;
+            else Input.up = true;
         }
 
         public static void Run(float seconds)

@@ -234,11 +234,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, found);
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
-        }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             if (!activeInHierarchy) return;
@@ -263,13 +258,7 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        internal GameObject attachedTo;
-
-        public GameObject gameObject
-        {
-            get { return attachedTo; }
-            internal set { attachedTo = value; }
-        }
+        public GameObject gameObject { get; internal set; }
 
         public Transform transform
         {
@@ -285,21 +274,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return gameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            gameObject.SendMessage(methodName, value);
         }
     }
 
