@@ -27,6 +27,7 @@ public static class Player
         string rest = string.Join(" ", words.Skip(1));
         string last = words.Last();
         string allButLast = string.Join(" ", words.Skip(1).Take(words.Length - 2));
+        string output = "";
         switch (words[0])
         {
             case "click": Click(rest); break;
@@ -35,11 +36,11 @@ public static class Player
             case "slide": Slide(allButLast, float.Parse(last, CultureInfo.InvariantCulture)); break;
             case "send": Send(words.Skip(1).ToArray()); break;
             case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return "";
-            case "show": return Show();
+            case "show": output = Show(); break;
             default: return "Unknown command: " + words[0] + "\n";
         }
         Engine.Run(1f);
-        return "";
+        return output;
     }
 
     /// <summary>The active object of that name; "Level N" also finds the level button showing N.</summary>
