@@ -102,8 +102,8 @@ namespace UnityEngine
             frame++;
             time += FrameTime;
             foreach (MonoBehaviour b in Live())
-                if (!b.started) { b.started = true; Message(b, "Start"); }
-            foreach (MonoBehaviour b in Live()) if (b.started) Message(b, "Update");
+                if (!b.started && IsLive(b)) { b.started = true; Message(b, "Start"); }
+            Broadcast("Update");
             foreach (Coroutine c in Routines.ToArray())
             {
                 if (c.owner == null || !c.owner.gameObject.activeInHierarchy) Routines.Remove(c);
@@ -114,8 +114,8 @@ namespace UnityEngine
                 Invokes.Remove(i);
                 if (i.owner != null) Call(i.owner, FindMethod(i.owner.GetType(), i.method), null);
             }
-            foreach (MonoBehaviour b in Live()) Message(b, "LateUpdate");
-            foreach (MonoBehaviour b in Live()) Message(b, "OnGUI");
+            Broadcast("LateUpdate");
+            Broadcast("OnGUI");
             Input.down = Input.up = false;
             foreach (Object o in DestroyQueue.ToArray()) DestroyNow(o);
             DestroyQueue.Clear();
@@ -124,8 +124,19 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Live()
         {
-            return Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components)
-                .OfType<MonoBehaviour>().Where(b => b.enabled && b != null).ToArray();
+            return Objects.SelectMany(go => go.components).OfType<MonoBehaviour>().Where(IsLive).ToArray();
+        }
+
+        static bool IsLive(MonoBehaviour b)
+        {
+            return b.enabled && b != null && b.gameObject.activeInHierarchy;
+        }
+
+        /// <summary>Sends a frame message to each started behaviour that is still enabled on an active object.</summary>
+        static void Broadcast(string message)
+        {
+            foreach (MonoBehaviour b in Live())
+                if (b.started && IsLive(b)) Message(b, message);
         }
 
         static void LoadPending()
@@ -135,7 +146,7 @@ namespace UnityEngine
             pendingLevel = -1;
             if (level >= BuildOrder.Count)
             {
-                Debug.LogError("Level '" + level + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+                Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
             Load(level, BuildOrder[level]);
