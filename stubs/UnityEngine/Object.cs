@@ -74,7 +74,7 @@ namespace UnityEngine
                 .SelectMany(go => go.components).Where(c => type.IsInstanceOfType(c) && c != null).ToArray();
         }
 
-        public static Object Instantiate(Object original)
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -82,16 +82,9 @@ namespace UnityEngine
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
             clone.name = source.name + "(Clone)";
+            clone.transform.position = position;
             Engine.Awaken(clone);
             return map[original];
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Instantiate(original);
-            GameObject go = clone as GameObject ?? ((Component)clone).gameObject;
-            go.transform.position = position;
-            return clone;
         }
 
         static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
