@@ -5,7 +5,6 @@ using System.IO;
 using Facebook.Unity;
 using Store;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -18,8 +17,8 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("GAME_PREFS", PrefsFile);
         File.Delete(PrefsFile);
-        Settings(offline: false, noAds: false);
-        Advertisement.TestShowResult = ShowResult.Finished;
+        Settings(offline: false, noAds: null);
+        Environment.SetEnvironmentVariable("GAME_APP_LINK", null);
         FB.TestLoginOutcome = FB.TestOutcome.Success;
         FB.TestShareOutcome = FB.TestOutcome.Success;
         FB.LogOut();
@@ -27,10 +26,10 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
     }
 
-    protected static void Settings(bool offline, bool noAds)
+    protected static void Settings(bool offline, string noAds)
     {
         Environment.SetEnvironmentVariable("GAME_OFFLINE", offline ? "1" : null);
-        Environment.SetEnvironmentVariable("GAME_NO_ADS", noAds ? "1" : null);
+        Environment.SetEnvironmentVariable("GAME_NO_ADS", noAds);
     }
 
     /// <summary>Starts the program at the splash and waits until home is open.</summary>

@@ -124,6 +124,36 @@ public class JobTests : GameTest
     }
 
     [Fact]
+    public void TheBannerShowsInALevelOnlyAndHidesWhileAnInterstitialCoversIt()
+    {
+        Settings(offline: false, noAds: "video");
+        StartAtHome();
+        Run("click Play", "click Level 2");
+        Assert.Equal(2, Data.GetIndexForOpenedLevel());
+
+        Data.DecrementSolutionCount();
+        Run("click Level 2", "tap");
+        Assert.Contains("Banner ad: shown", Show());
+        Run("click Pause", "click Solution");
+        Player.Click("Watch Ad");
+        Engine.Run(0.06f);
+        Assert.Contains("Banner ad: hidden", Show());
+        Run("wait 1");
+        Assert.Contains("Banner ad: shown", Show());
+        Assert.Equal(1, Data.GetCurrentLevelSolutionsCount());
+
+        Run("click Home");
+        Assert.Contains("Banner ad: hidden", Show());
+        Engine.Open(4);
+        Run("wait 1");
+        Assert.Contains("Banner ad: shown", Show());
+        Engine.Open(2);
+        Run("wait 1");
+        Assert.Contains("Scene 2: Level Selection", Show());
+        Assert.Contains("Banner ad: hidden", Show());
+    }
+
+    [Fact]
     public void TheDeveloperPanelsPlayALevelResetProgressAndUpgrade()
     {
         StartAtHome();

@@ -55,14 +55,14 @@ public class ProgressTests : GameTest
     [Fact]
     public void TwentyFiveAdViewsUseUpTheAdRewardWhileNoAdIsReady()
     {
-        Settings(offline: false, noAds: true);
+        Settings(offline: false, noAds: "1");
         StartAtHome();
         for (int i = 0; i < 24; i++) Data.IncrementAddViewCount();
         Assert.False(Data.IsInventry(InventryType.Advertisment));
         Data.IncrementAddViewCount();
         Assert.True(Data.IsInventry(InventryType.Advertisment));
 
-        Settings(offline: false, noAds: false);
+        Settings(offline: false, noAds: null);
         Assert.False(Data.IsInventry(InventryType.Advertisment));
     }
 

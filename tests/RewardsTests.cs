@@ -21,14 +21,14 @@ public class RewardsTests : GameTest
     [Fact]
     public void AnAdOpensTheNextSlotAndOfflineSaysNoNetwork()
     {
-        Settings(offline: true, noAds: false);
+        Settings(offline: true, noAds: null);
         StartAtHome();
         Run("click Play", "click Level 2");
         Assert.Contains("\"No  Network\"", Show());
         Assert.Equal(1, Data.GetIndexForOpenedLevel());
 
         Run("click Ok");
-        Settings(offline: false, noAds: false);
+        Settings(offline: false, noAds: null);
         Run("click Level 2");
         Assert.Equal(2, Data.GetIndexForOpenedLevel());
         Run("click Level 2");
@@ -38,14 +38,14 @@ public class RewardsTests : GameTest
     [Fact]
     public void AnAdForASolutionAddsOneAndCountsAViewAndNoAdFailsToLoad()
     {
-        Settings(offline: false, noAds: true);
+        Settings(offline: false, noAds: "1");
         StartAtHome();
         OpenSolutionOptions();
         Run("click Watch Ad");
         Assert.Contains("\"Failed To Load Ad\"", Show());
 
         Run("click Ok");
-        Settings(offline: false, noAds: false);
+        Settings(offline: false, noAds: null);
         Run("click Solution", "click Watch Ad", "wait 2");
         Assert.Equal(1, Data.GetCurrentLevelSolutionsCount());
         Assert.Equal(1, PlayerPrefs.GetInt("Advertisment_Count"));
@@ -55,7 +55,7 @@ public class RewardsTests : GameTest
     [Fact]
     public void AShareUnlocksTheSlotOnceAcknowledgedAndCancelOrLoginErrorSaySo()
     {
-        Settings(offline: false, noAds: true);
+        Settings(offline: false, noAds: "1");
         StartAtHome();
         FB.TestLoginOutcome = FB.TestOutcome.Error;
         Run("click Play", "click Level 2", "click Share");

@@ -1,6 +1,6 @@
 // Stand-in for the Unity Ads SDK (UnityEngine.Advertisements): video ads that play in simulated
-// frames and end with a ShowResult. An ad is there to show when the machine is online and the
-// GAME_NO_ADS setting is not 1.
+// frames and end with a ShowResult. A video is there to show when the machine is online and the
+// GAME_NO_ADS setting is neither 1 nor video.
 using System;
 using GoogleMobileAds.Api;
 using UnityEngine;
@@ -24,18 +24,8 @@ namespace UnityEngine.Advertisements
     {
         public enum DebugLevel
         {
-            None,
-            Error,
-            Warning,
-            Info,
-            Debug
+            None
         }
-
-        /// <summary>
-        /// For tests: the result a shown video ends with. Finished unless a test sets Skipped or
-        /// Failed.
-        /// </summary>
-        public static ShowResult TestShowResult { get; set; } = ShowResult.Finished;
 
         public static DebugLevel debugLevel { get; set; }
 
@@ -65,12 +55,13 @@ namespace UnityEngine.Advertisements
 
         public static bool isReady(string placementId)
         {
-            return isInitialized && AdRunner.AdAvailable();
+            return isInitialized && AdRunner.AdAvailable()
+                && Environment.GetEnvironmentVariable("GAME_NO_ADS") != "video";
         }
 
         public static void Show(string placementId, ShowOptions options)
         {
-            ShowResult result = isReady(placementId) ? TestShowResult : ShowResult.Failed;
+            ShowResult result = isReady(placementId) ? ShowResult.Finished : ShowResult.Failed;
             showingOn = AdRunner.After(VideoFrames, () =>
             {
                 showingOn = null;

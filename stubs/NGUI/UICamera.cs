@@ -3,7 +3,6 @@ public static class UICamera
 {
     public enum ControlScheme
     {
-        Mouse,
         Touch,
         Controller,
     }

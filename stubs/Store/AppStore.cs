@@ -25,7 +25,6 @@ namespace Store
         /// </summary>
         public static PurchaseState TestAnswer
         {
-            get { return testAnswer; }
             set
             {
                 testAnswer = value;

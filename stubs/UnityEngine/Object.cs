@@ -32,11 +32,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return o != null;
-        }
-
         public override bool Equals(object other)
         {
             return other is Object o ? this == o : other == null && destroyed;
