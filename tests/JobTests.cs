@@ -212,10 +212,15 @@ public class JobTests : GameTest
     [Fact]
     public void TheExampleMenusLogAnAppEventAndGetAnAppLink()
     {
+        System.Environment.SetEnvironmentVariable("GAME_APP_LINK", "https://example.com/level/2");
         Player.Start("menus");
         Run("click Log FB App Event", "click Get App Link");
         string menus = Show();
         Assert.Contains("status: Logged FB.AppEvent", menus);
-        Assert.Contains("status: Success; response: Success Response: No app link opened the app.", menus);
+        Assert.Contains("status: Success; response: Success Response: {\"url\":\"https://example.com/level/2\"}", menus);
+
+        Settings(offline: true, noAds: null);
+        Run("click Fetch Deferred App Link");
+        Assert.Contains("status: Error; response: Error Response: The deferred app link could not be fetched: no network.", Show());
     }
 }

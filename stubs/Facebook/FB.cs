@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity.FB): init, login with read permissions,
 // feed share, app events and app links, answered in place. Login signs in a stand-in user; a share
-// answers with a post id made from what was shared.
+// answers with a post id made from what was shared; the app link is the GAME_APP_LINK setting.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -114,18 +114,29 @@ namespace Facebook.Unity
         }
 
         /// <summary>
-        /// No app link opened the app, so the result's Url is empty.
+        /// The link the app was opened with: the GAME_APP_LINK setting, empty when none is set.
         /// </summary>
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
         {
-            callback(new AppLinkResult());
+            callback(new AppLinkResult(Environment.GetEnvironmentVariable("GAME_APP_LINK"), null));
         }
 
         public static class Mobile
         {
+            /// <summary>
+            /// Asks the network for the link the app was installed through, which is the link
+            /// GetAppLink answers; with no network it answers an error.
+            /// </summary>
             public static void FetchDeferredAppLinkData(FacebookDelegate<IAppLinkResult> callback)
             {
-                callback(new AppLinkResult());
+                if (Application.internetReachability == NetworkReachability.NotReachable)
+                {
+                    callback(new AppLinkResult(null, "The deferred app link could not be fetched: no network."));
+                }
+                else
+                {
+                    GetAppLink(callback);
+                }
             }
         }
 
@@ -133,7 +144,7 @@ namespace Facebook.Unity
         {
             public static string KeyHash
             {
-                get { return "c3RhbmQtaW4ta2V5LWhhc2g="; }
+                get { return "StandInKeyHash"; }
             }
         }
     }

@@ -29,14 +29,14 @@ namespace Facebook.Unity
     }
 
     /// <summary>
-    /// An app-link answer when no app link opened the app: every link field is empty.
+    /// An app-link answer: the link the app was opened with (empty when none), or an error.
     /// </summary>
     public class AppLinkResult : ResultBase, IAppLinkResult
     {
-        public AppLinkResult()
-            : base(null, false, "No app link opened the app.")
+        public AppLinkResult(string url, string error)
+            : base(error, false, error == null ? "{\"url\":\"" + url + "\"}" : "{\"error\":\"" + error + "\"}")
         {
-            Url = string.Empty;
+            Url = url ?? string.Empty;
             TargetUrl = string.Empty;
             Ref = string.Empty;
             Extras = new Dictionary<string, object>();
