@@ -48,7 +48,7 @@ public class InAppPurchaseHelper : Singleton<InAppPurchaseHelper>
 
         if (!AppStore.IsConnected)
         {
-            OnInAppPurchaseResult(new InGameMessageEventArgs(InGameMessage.PlayStoreNotConnected));
+            OnInAppPurchaseResult(new InGameMessageEventArgs(InGameMessage.PurchaseFailed));
             Debug.Log("Store not connected");
             yield break;
         }

@@ -119,4 +119,18 @@ public class RewardsTests : GameTest
         Assert.Contains("Solutions Left [Unlimited]", shown);
         Assert.DoesNotContain("[Locked]", shown);
     }
+
+    [Fact]
+    public void APurchaseFailsWhenTheStoreNeverConnected()
+    {
+        Settings(offline: true, noAds: null);
+        StartAtHome();
+        Settings(offline: false, noAds: null);
+        AppStore.TestAnswer = PurchaseState.Purchased;
+        OpenSolutionOptions();
+        Run("click Upgrade", "click Buy");
+        Assert.Contains("\"Purchase  Failed\"", Show());
+        Assert.Contains("Ok (button)", Show());
+        Assert.False(Data.IsInventry(InventryType.Upgrade));
+    }
 }
