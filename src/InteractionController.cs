@@ -132,7 +132,7 @@ public class InteractionController : MonoBehaviour {
 			}	
 					
 			// Auto play needs only a release, not a tile or swipe, and only while the mode is
-			// NoneMode.
+			// GamePlayMode.None.
 			if(CanInteract && Singleton<LevelDataHelper>.Instance.CurrentGamePlayType == GamePlayType.AutoPlay && Singleton<LevelDataHelper>.Instance.CurrentPlayMode == GamePlayMode.None)
 			{
 				OnAutoPlayInteractionComplete(System.EventArgs.Empty);

@@ -52,7 +52,7 @@ public class LevelData : MonoBehaviour {
 		// count reset on each load.
 		Singleton<LevelDataHelper>.Instance.CurrentMoveCount = 0;
 		
-		// NoneMode runs anyway; the log is the only warning, and swipe input then ignores the
+		// GamePlayMode.None runs anyway; the log is the only warning, and swipe input then ignores the
 		// level.
 		if(this.GamePlayMode == global::GamePlayMode.None)
 		{

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -8,7 +9,17 @@ public class TutorialInfoHelper : TutorialGamePlayHelper
 {
     void Awake()
     {
-        TutorialGamePlayShowComplete += (sender, eventArgs) => OnTutorialHelperShowComplete(eventArgs);
-        TutorialGamePlayHideComplete += (sender, eventArgs) => OnTutorialHelperHideComplete(eventArgs);
+        TutorialGamePlayShowComplete += TutorialInfoHelper_TutorialGamePlayShowComplete;
+        TutorialGamePlayHideComplete += TutorialInfoHelper_TutorialGamePlayHideComplete;
+    }
+
+    void TutorialInfoHelper_TutorialGamePlayShowComplete(object sender, EventArgs eventArgs)
+    {
+        OnTutorialHelperShowComplete(eventArgs);
+    }
+
+    void TutorialInfoHelper_TutorialGamePlayHideComplete(object sender, EventArgs eventArgs)
+    {
+        OnTutorialHelperHideComplete(eventArgs);
     }
 }
