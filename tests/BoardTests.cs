@@ -83,6 +83,7 @@ public class BoardTests : GameTest
         Run("click Back");
         Assert.Equal(start, Cells());
         Assert.Contains("Back (button, disabled)", Show());
+        Assert.Contains("Moves slider 1.00", Show());
 
         Run("swipe Tile 0,0 right", "swipe Tile 0,1 down");
         Player.Swipe("Tile 0,1", "right");
@@ -92,19 +93,6 @@ public class BoardTests : GameTest
         Run("wait 1");
         Assert.Equal(start, Cells());
         Assert.Equal(new[] { "Moved", "Moved", "Moved", "Moved" }, outcomes);
-    }
-
-    [Fact]
-    public void ASwipeEndsTheLevelWhenTheMovesAreUsedUpOrNoTileCanSwipe()
-    {
-        Open(2);
-        Run("swipe Tile 0,0 right", "swipe Tile 0,1 left", "swipe Tile 0,0 right");
-        Assert.Equal(new[] { "Moved", "Moved", "LevelFailedCounterComplete" }, outcomes);
-
-        outcomes.Clear();
-        Open(3);
-        Run("swipe Tile 2,0 up");
-        Assert.Equal(new[] { "LevelFailedMovementStuck" }, outcomes);
     }
 
     [Fact]

@@ -47,8 +47,18 @@ public class JobTests : GameTest
     public void WinningALevelUnlocksTheNextSlotAndNextOpensIt()
     {
         StartAtHome();
-        Run("click Play", "click Level 2", "click Level 2", "tap",
-            "swipe Tile 0,0 right", "swipe Tile 0,1 right", "swipe Tile 0,1 down", "wait 2");
+        Run("click Play", "click Level 2", "click Level 2", "tap");
+        string hud = Show();
+        Assert.Contains("Moves slider 1.00", hud);
+        Assert.Contains("Bar Foreground [3 Move Bar]", hud);
+        Assert.Contains("Moves Left\n        Tens [0]\n        Units [3]", hud);
+        Assert.Contains("Target Green [Green Tile]", hud);
+        Assert.DoesNotContain("Target Red", hud);
+        Run("swipe Tile 0,0 right");
+        Assert.Contains("Moves slider 0.67", Show());
+        Assert.Contains("Moves Left\n        Tens [0]\n        Units [2]", Show());
+
+        Run("swipe Tile 0,1 right", "swipe Tile 0,1 down", "wait 2");
         Assert.Contains("Game Over Text \"Unlocked New\"", Show());
         Assert.True(Data.IsLevelOpen(2));
         Assert.Equal(3, Data.GetLevelAtIndex(2));
