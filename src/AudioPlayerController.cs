@@ -15,9 +15,14 @@ public class AudioPlayerController : Singleton<AudioPlayerController>
     List<ExtAudioSource> FreeAudioSourceList = new List<ExtAudioSource>();
     public List<ExtAudioSource> PlayingAudioSourceList = new List<ExtAudioSource>();
 
-    AudioPlayerHelper audioPlayerHelper = Resources.Load("AudioClip", typeof(AudioPlayerHelper)) as AudioPlayerHelper;
+    AudioPlayerHelper audioPlayerHelper;
 
     bool _isMute;
+
+    void Awake()
+    {
+        audioPlayerHelper = Resources.Load("AudioClip", typeof(AudioPlayerHelper)) as AudioPlayerHelper;
+    }
 
     public void Load()
     {

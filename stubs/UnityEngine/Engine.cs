@@ -26,6 +26,7 @@ namespace UnityEngine
         internal static int frame;
         internal static int loadedLevel;
         internal static int pendingLevel = -1;
+        internal static bool constructing;
         static bool loading;
 
         internal class Invocation

@@ -186,7 +186,10 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(r.type) == null) Attach(r.type);
-            Component c = (Component)Activator.CreateInstance(type, true);
+            Component c;
+            Engine.constructing = true;
+            try { c = (Component)Activator.CreateInstance(type, true); }
+            finally { Engine.constructing = false; }
             c.gameObject = this;
             Engine.FillSerializable(c);
             components.Add(c);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Resources.Load: reads Resources/<path>.json beside the build and
 // fills a new component's public fields from it, as JsonUtility does; the object is kept out of
-// the scene, as an asset is.
+// the scene, as an asset is. As in the engine, a component's constructor may not load.
 using System;
 using System.Collections;
 using System.IO;
@@ -14,6 +14,8 @@ namespace UnityEngine
     {
         public static Object Load(string path, Type systemTypeInstance)
         {
+            if (Engine.constructing)
+                throw new InvalidOperationException("Resources.Load can't be called while a component is being constructed; call it from Awake or Start.");
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
             if (!File.Exists(file)) return null;
             GameObject asset = Engine.MakePrefab(new GameObject(path));
