@@ -18,13 +18,11 @@ public class DirectionIndicator : MonoBehaviour {
 
         switch(direction) {
             case SwipeDirection.SwipeRight:
-                // Rotate adds to the current rotation, so repeated bottom swipes keep turning the
-                // object another 90 degrees.
-                gameObject.transform.Rotate(0f, 0f, 0f);
+                gameObject.transform.eulerAngles = new Vector3(0f, 0f, 0f);
                 break;
 
             case SwipeDirection.SwipeBottom:
-                gameObject.transform.Rotate(0f, 0f, -90f);
+                gameObject.transform.eulerAngles = new Vector3(0f, 0f, -90f);
                 break;
         }
 

@@ -32,7 +32,7 @@ public class SpriteTweenAlpha : MonoBehaviour {
 		
 		foreach(SpriteRenderer eachMaterial in SpriteList){
 			
-			// Null entries are skipped here, but Show reads every entry without a check.
+			// Null entries are skipped here and in Show.
 			if(eachMaterial == null)continue;
 			
 			// Reading .material gives each renderer its own material copy; the hide path later
@@ -42,11 +42,11 @@ public class SpriteTweenAlpha : MonoBehaviour {
 			if(_show){
 				CurrentColour.a = (CurrentColour.a > maxTween)?maxTween:CurrentColour.a + Time.deltaTime * 1;
 				
-				if(CurrentColour.a == maxTween)continue;
+				if(CurrentColour.a == maxTween){ eachMaterial.material.color = CurrentColour; continue; }
 			}else{
 				CurrentColour.a = (CurrentColour.a < minTween)?minTween:CurrentColour.a - Time.deltaTime * 1;
 				
-				if(CurrentColour.a == minTween)continue;
+				if(CurrentColour.a == minTween){ eachMaterial.material.color = CurrentColour; continue; }
 				
 			}
 			
@@ -70,6 +70,7 @@ public class SpriteTweenAlpha : MonoBehaviour {
 	
 	public void Show(){
 		for(int count = 0; count < SpriteList.Length; count++){
+			if(SpriteList[count] == null)continue;
 			orginalMaterial[count] = SpriteList[count].sharedMaterial;
 		}
 		

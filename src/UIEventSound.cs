@@ -77,6 +77,6 @@ public class UIEventSound : MonoBehaviour
 
 	public void PlaySound()
 	{
-        AudioPlayerController.Instance.PlayClip(Audio.AudioClips.AudioClipRef.ButtonClick,Delay,false);
+        AudioPlayerController.Instance.PlayClip(audioClipRef,Delay,false);
 	}
 }

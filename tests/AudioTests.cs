@@ -1,4 +1,4 @@
-// Tests of the audio pool, the music and effects mute toggles and the buttons' click sound.
+// Tests of the audio pool, the music and effects mute toggles and the buttons' sounds.
 using Audio.AudioClips;
 using UnityEngine;
 using Xunit;
@@ -53,7 +53,7 @@ public class AudioTests : GameTest
     }
 
     [Fact]
-    public void AClickOnAnEnabledButtonPlaysTheClickSoundAndOnADisabledOneNothing()
+    public void AClickOnAnEnabledButtonPlaysItsSoundAndOnADisabledOneNothing()
     {
         StartAtHome();
         Engine.Open(4);
@@ -65,5 +65,8 @@ public class AudioTests : GameTest
         Assert.DoesNotContain("plays ButtonClick", Show());
         Player.Click("Pause");
         Assert.Contains("plays ButtonClick", Show());
+        Player.Find("Resume").GetComponent<UIEventSound>().audioClipRef = AudioClipRef.GameStart;
+        Player.Click("Resume");
+        Assert.Contains("plays GameStart", Show());
     }
 }

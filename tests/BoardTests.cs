@@ -139,6 +139,7 @@ public class BoardTests : GameTest
         TutorialController tutorial = (TutorialController)Object.FindObjectOfType(typeof(TutorialController));
         int completed = 0;
         tutorial.TutorialComplete += (s, e) => completed++;
+        ((SpriteTweenAlpha)Object.FindObjectOfType(typeof(SpriteTweenAlpha))).SpriteList[1] = null;
         Assert.Contains("Tutorial Info 1", Show());
         Run("tap");
         Assert.Contains("Tutorial Info 2", Show());
@@ -153,6 +154,10 @@ public class BoardTests : GameTest
         Assert.Contains("Tile 1,0: Blue, 1 pip", Show());
         Run("swipe Tile 1,0 right");
         Assert.Contains("Tile 1,1: Blue, 0 pips", Show());
+        DirectionIndicator arrow = Player.Find("Direction Indicator").GetComponent<DirectionIndicator>();
+        Assert.Equal(-90f, arrow.transform.eulerAngles.z);
+        arrow.ShowDirectionIndicator(arrow.transform.position, SwipeDirection.SwipeBottom, Puralax.TileColour.TileColour.Red, Puralax.TileColour.TileColour.Blue);
+        Assert.Equal(-90f, arrow.transform.eulerAngles.z);
         Assert.True(Cell("0,0").GetComponent<TweenScale>().enabled);
 
         Run("swipe Tile 0,0 down", "wait 2");
