@@ -22,9 +22,8 @@ public class DevToolController : MonoBehaviour {
 
         CurrentLevelText.text = "Current  : " + TargetLevel;
         TargetLevelText.text = "Target :  " + (TargetLevel);
-        // Scales by 0.01 while OnLevelSliderChange multiplies by MaxLevel, so the slider's
-        // starting position does not match the level shown.
-        LevelSlider.value = TargetLevel * 0.01f;
+        // The same scale that OnLevelSliderChange reads back.
+        LevelSlider.value = TargetLevel / (float)MaxLevel;
 
         DevToolPanel.SetActive(true);
     }

@@ -74,12 +74,9 @@ public class GameOverController : ScreenHelper
     {
         base.Hide();
     }
-    /// <summary>
-    /// Calls base.Hide(), so any delay that the base class applies there also applies here.
-    /// </summary>
     public override void HideWithOutDelay()
     {
-        base.Hide();
+        base.HideWithOutDelay();
     }
 
     public void UnLockCurrentLevel()

@@ -42,11 +42,11 @@ public class MaterialTweenAlpha : MonoBehaviour {
 				
 				// Materials already at their limit are left out, and when none changed the fade
 				// ends.
-				if(CurrentColour.a == maxTween)continue;
+				if(CurrentColour.a == maxTween){ eachMaterial.color = CurrentColour; continue; }
 			}else{
 				CurrentColour.a = (CurrentColour.a < minTween)?minTween:CurrentColour.a - Time.deltaTime * 2;
 				
-				if(CurrentColour.a == minTween)continue;
+				if(CurrentColour.a == minTween){ eachMaterial.color = CurrentColour; continue; }
 				
 			}
 			

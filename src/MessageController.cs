@@ -147,6 +147,7 @@ public class MessageController : MonoBehaviour {
 	public void Hide(){
 		// Cleared at once so that no click gets through while the panel fades out.
 		isActive = false;
+		StopAllCoroutines();
 		CurrentTweener.Hide();
 	}
 	

@@ -38,9 +38,9 @@ public class ObjectAlignment : MonoBehaviour {
                 break;
 
         }
-        // InPixel adds the world point of screen pixel (XOffsetValue, YOffsetValue); InUnit adds
+        // InPixel adds (XOffsetValue, YOffsetValue) screen pixels as a world distance; InUnit adds
         // the raw values as world units.
-        Vector3 _offsetpos = Camera.main.ScreenToWorldPoint(new Vector3(XOffsetValue , YOffsetValue , 0));
+        Vector3 _offsetpos = Camera.main.ScreenToWorldPoint(new Vector3(XOffsetValue , YOffsetValue , 0)) - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
         Vector3 _offsetpos1 = new Vector3(XOffsetValue, YOffsetValue, 0);
 
         // Only YOffset picks the mode, and it applies to both X and Y values. Other Offset values

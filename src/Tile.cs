@@ -104,6 +104,7 @@ public class Tile : MonoBehaviour {
 			foreach(GameObject link in LinkIndicatorList){
 				Destroy(link);
 			}
+			LinkIndicatorList.Clear();
 			
 			GenerateLink(0 , LinkCount);
 		}

@@ -120,6 +120,7 @@ public class TweeenHelper : MonoBehaviour
     /// </summary>
     public void Show()
     {
+        StopAllCoroutines();
         showWithOutDelay = false;
         showWithOutDuration = false;
         gameObject.SetActive(true);
@@ -130,6 +131,7 @@ public class TweeenHelper : MonoBehaviour
     /// </summary>
     public void ShowWithOutDelay()
     {
+        StopAllCoroutines();
         showWithOutDelay = true;
         showWithOutDuration = false;
         gameObject.SetActive(true);
@@ -140,6 +142,7 @@ public class TweeenHelper : MonoBehaviour
     /// </summary>
     public void ShowWithOutDuration()
     {
+        StopAllCoroutines();
         showWithOutDelay = false;
         showWithOutDuration = true;
         gameObject.SetActive(true);
@@ -150,6 +153,7 @@ public class TweeenHelper : MonoBehaviour
     /// </summary>
     public void ShowWithOutDelayAndDuration()
     {
+        StopAllCoroutines();
         showWithOutDelay = true;
         showWithOutDuration = true;
         gameObject.SetActive(true);

@@ -52,6 +52,7 @@ public class UISpriteTweenAlpha : TweenAlphaBase
     public override void ShowWithOutDelay()
     {
         // Sets alpha to 1 regardless of maxTween and raises no event.
+        _isActive = false;
         UISpriteTweenPanel.alpha = 1;
     }
     /// <summary>
@@ -69,6 +70,7 @@ public class UISpriteTweenAlpha : TweenAlphaBase
     /// </summary>
     public override void HideWithOutDelay()
     {
+        _isActive = false;
         UISpriteTweenPanel.alpha = 0;
     }
     /// <summary>
@@ -85,6 +87,7 @@ public class UISpriteTweenAlpha : TweenAlphaBase
     /// </summary>
     public override void HideFullyWithOutDelay()
     {
+        _isActive = false;
         minTween = 0;
         UISpriteTweenPanel.alpha = 0;
     }

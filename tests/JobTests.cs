@@ -202,13 +202,25 @@ public class JobTests : GameTest
         Assert.Equal(new Vector3(2f, -1.25f, 1f), Player.Find("Overlay Top").transform.localScale);
         Assert.Equal(6.4f, Player.Find("Overlay Top").transform.position.y, 3);
         Assert.Equal(-6.4f, Player.Find("Overlay Bottom").transform.position.y, 3);
+        ObjectAlignment pinned = new GameObject("Pinned").AddComponent<ObjectAlignment>();
+        pinned.Allignment = Assets.Scripts.Common.Allignment.TopCenter;
+        pinned.YOffset = Assets.Scripts.Common.Offset.InPixel;
+        Engine.Frame();
+        Assert.Equal(0f, pinned.transform.position.x, 3);
+        Assert.Equal(6.4f, pinned.transform.position.y, 3);
         Assert.Equal(255, ((BgSettings)Object.FindObjectOfType(typeof(BgSettings))).LayOutTop.height);
 
         Run("send Background HideLayoutBG");
         Assert.Contains("Overlay Background", Show());
         Assert.DoesNotContain("Layout Background", Show());
+        Find<BgSettings>("Background").HideLayoutBG();
+        Run("send Background ShowLayoutBG");
+        Assert.Contains("Layout Background", Show());
         Run("send Fade Panel Hide");
         Assert.Contains("Fade Panel alpha 0.20", Show());
+        Find<UISpriteTweenAlpha>("Fade Panel").Hide();
+        Run("send Fade Panel ShowWithOutDelay");
+        Assert.DoesNotContain("Fade Panel alpha", Show());
 
         Engine.Open(3);
         Run("wait 1");
