@@ -108,7 +108,7 @@ namespace UnityEngine
             foreach (Coroutine c in Routines.ToArray())
             {
                 if (c.owner == null || !c.owner.gameObject.activeInHierarchy) Routines.Remove(c);
-                else if (c.steppedFrame < frame && c.resumeAt <= time + 1e-6) Step(c);
+                else if (Routines.Contains(c) && c.steppedFrame < frame && c.resumeAt <= time + 1e-6) Step(c);
             }
             foreach (Invocation i in Invokes.Where(i => i.due <= time + 1e-6).ToArray())
             {
