@@ -14,7 +14,7 @@ public class DevToolController : MonoBehaviour {
     /// <summary>
     /// Upper bound for the slider target and the scale that maps slider position to a level.
     /// </summary>
-    private Int32 MaxLevel = 72;
+    private Int32 MaxLevel = GameData.MaximumLevel;
     
     public void Show() {
 

@@ -163,7 +163,7 @@ public class GameSceneController : InventryCallBackController
     /// </summary>
     public override void UnLockAllLevels()
     {
-        Singleton<GameData>.Instance.SetIndexForOpenedLevel(4);
+        Singleton<GameData>.Instance.SetIndexForOpenedLevel(GameData.TotalUnLockLevelIndicator);
 
         if (ScreenHelper.CurrentScreenHelper.CurrentScreen == DallaTec.PanelButton.iScreen.Pause)
             PauseController.UnLockAllLevelIndex();

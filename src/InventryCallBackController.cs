@@ -107,7 +107,7 @@ public class InventryCallBackController : MonoBehaviour {
 		int currenOpenedLevelIndex = Singleton<GameData>.Instance.GetIndexForOpenedLevel();		
 		
 		// Levels past 72 show the dead-end message before any lock check.
-		if(selectedLevel > 72)
+		if(selectedLevel > GameData.MaximumLevel)
 		{
 			ScreenHelper.CurrentScreenHelper.Hide();
 			MessageController.Show(InGameMessage.DeadEnd,InGameMessageButton.Ok);

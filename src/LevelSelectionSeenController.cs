@@ -53,7 +53,7 @@ public class LevelSelectionSeenController : InventryCallBackController {
 	public override void UnLockAllLevels()
 	{
 		// The full upgrade sets the opened index to 4 rather than unlocking each level in turn.
-		Singleton<GameData>.Instance.SetIndexForOpenedLevel(4);
+		Singleton<GameData>.Instance.SetIndexForOpenedLevel(GameData.TotalUnLockLevelIndicator);
 		LevelSelectionScreenController.UnLockAllLevelIndex();
 	}
 	

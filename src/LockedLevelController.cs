@@ -57,7 +57,7 @@ public class LockedLevelController : MonoBehaviour {
 			
 			// Levels above 72 show the dead-end icon whatever their unlock state, but the button
 			// stays clickable.
-			if(Level > 72){
+			if(Level > GameData.MaximumLevel){
 				
 				Numbers[count].Icon.gameObject.SetActive(true);
 				Numbers[count].Icon.sprite2D = DeadEndIcon;
@@ -126,7 +126,7 @@ public class LockedLevelController : MonoBehaviour {
 			
 			int Level = Singleton<GameData>.Instance.GetLevelAtIndex(count + 1);
 			
-			if(Level > 72){
+			if(Level > GameData.MaximumLevel){
 				continue;
 			}
 			

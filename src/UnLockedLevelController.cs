@@ -11,7 +11,7 @@ public class UnLockedLevelController : MonoBehaviour
         // The highest opened level is capped at 72 for the slider range.
         int lastIndex = Singleton<GameData>.Instance.GetIndexForOpenedLevel();
         lastLockedLevel = Singleton<GameData>.Instance.GetLevelAtIndex(lastIndex);
-        lastLockedLevel = 72 < lastLockedLevel ? 72 : lastLockedLevel;
+        lastLockedLevel = GameData.MaximumLevel < lastLockedLevel ? GameData.MaximumLevel : lastLockedLevel;
         SelectedNumber.ButtonHelper.Refresh();
         // With only level 1 open there is nothing to choose, so the slider and button are hidden.
         if (lastLockedLevel == 1)
@@ -27,7 +27,7 @@ public class UnLockedLevelController : MonoBehaviour
     {
         int lastIndex = Singleton<GameData>.Instance.GetIndexForOpenedLevel();
         lastLockedLevel = Singleton<GameData>.Instance.GetLevelAtIndex(lastIndex);
-        lastLockedLevel = 72 < lastLockedLevel ? 72 : lastLockedLevel;
+        lastLockedLevel = GameData.MaximumLevel < lastLockedLevel ? GameData.MaximumLevel : lastLockedLevel;
         SelectedNumber.ButtonHelper.Refresh();
     }
 
