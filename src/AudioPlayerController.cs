@@ -59,11 +59,11 @@ public class AudioPlayerController : Singleton<AudioPlayerController>
     {
         if (FreeAudioSourceList.Count == 0)
         {
-            ExtAudioSource tempExSr = new ExtAudioSource();
-            tempExSr.SetParent(transform);
-            tempExSr.RefreshExtAudioSource();
-            FreeAudioSourceList.Add(tempExSr);
-            return tempExSr;
+            ExtAudioSource extAudioSource = new ExtAudioSource();
+            extAudioSource.SetParent(transform);
+            extAudioSource.RefreshExtAudioSource();
+            FreeAudioSourceList.Add(extAudioSource);
+            return extAudioSource;
         }
         return FreeAudioSourceList[0];
     }
@@ -71,30 +71,30 @@ public class AudioPlayerController : Singleton<AudioPlayerController>
     {
         // Reclaim finished sources first, so an idle one is reused before a new one is created.
         RefreshPool();
-        AudioClipInfo audiocLip = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
-        if (audiocLip != null)
+        AudioClipInfo audioClipInfo = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
+        if (audioClipInfo != null)
         {
-            ExtAudioSource exto1 = GetFreeAudioSource();
-            exto1.AudioClipInfo = audiocLip;
-            AudioSource audioSourcetemp = exto1.audioSource;
-            audioSourcetemp.gameObject.SetActive(true);
-            audioSourcetemp.clip = audiocLip.AudioClip;
-            PlayingAudioSourceList.Add(exto1);
-            FreeAudioSourceList.Remove(exto1);
+            ExtAudioSource extAudioSource = GetFreeAudioSource();
+            extAudioSource.AudioClipInfo = audioClipInfo;
+            AudioSource audioSource = extAudioSource.audioSource;
+            audioSource.gameObject.SetActive(true);
+            audioSource.clip = audioClipInfo.AudioClip;
+            PlayingAudioSourceList.Add(extAudioSource);
+            FreeAudioSourceList.Remove(extAudioSource);
             // The saved setting is keyed by the clip type's name. The default of 1 means the type
             // is heard unless a setting was saved. A stored True means sound on, so the mute flag
             // is its inverse.
-            DataBool _isMute = (DataBool)PlayerPrefs.GetInt(exto1.AudioClipInfo.AudioClipType.ToString(), 1);
-            if (_isMute == DataBool.True)
+            DataBool isActive = (DataBool)PlayerPrefs.GetInt(extAudioSource.AudioClipInfo.AudioClipType.ToString(), 1);
+            if (isActive == DataBool.True)
             {
-                exto1.SetMute(false);
+                extAudioSource.SetMute(false);
             }
             else
             {
-                exto1.SetMute(true);
+                extAudioSource.SetMute(true);
             }
             
-            return exto1.audioSource;
+            return extAudioSource.audioSource;
         }
         else
         {
@@ -104,73 +104,73 @@ public class AudioPlayerController : Singleton<AudioPlayerController>
     }
     public void PlayClip(Audio.AudioClips.AudioClipRef audioClipRef,float delay = 0f,bool isloop = false)
     {
-        AudioSource asr = LoadClip(audioClipRef);
-        if (asr != null)
+        AudioSource audioSource = LoadClip(audioClipRef);
+        if (audioSource != null)
         {
-            asr.loop = isloop;
-            asr.PlayDelayed(delay);
+            audioSource.loop = isloop;
+            audioSource.PlayDelayed(delay);
             if (!isloop)
             {
                 // Schedules reclaiming once the clip should have ended, with a 0.1 s margin. For
                 // example, delay 0.5 s and clip 2 s gives 2.6 s. Looping clips get no such call.
-                Invoke("RefreshPool", delay + asr.clip.length + 0.1f);
+                Invoke("RefreshPool", delay + audioSource.clip.length + 0.1f);
             }
         }
     }
     public void PauseClip(Audio.AudioClips.AudioClipRef audioClipRef)
     {
-        AudioClipInfo audioclip = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
-        if (audioclip != null)
+        AudioClipInfo audioClipInfo = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
+        if (audioClipInfo != null)
         {
             // Find returns the first match. If the same ref is on several sources, only the first
             // is paused.
-            ExtAudioSource exto = PlayingAudioSourceList.Find(item => item.AudioClipInfo.AudioClipRef == audioClipRef);
-            if(exto == null)
+            ExtAudioSource extAudioSource = PlayingAudioSourceList.Find(item => item.AudioClipInfo.AudioClipRef == audioClipRef);
+            if(extAudioSource == null)
             {
-                Debug.Log(string.Empty + audioClipRef.ToString() + "    Not In Playing List");
+                Debug.Log(audioClipRef.ToString() + "    Not In Playing List");
                 return;
             }
-            if (exto.isPause)
+            if (extAudioSource.isPause)
             {
-                Debug.Log(string.Empty + audioClipRef.ToString() + "    Already Paused");
+                Debug.Log(audioClipRef.ToString() + "    Already Paused");
                 return;
             }
-            Debug.Log(string.Empty + audioClipRef.ToString() + "  Paused");
-            exto.Pause();
+            Debug.Log(audioClipRef.ToString() + "  Paused");
+            extAudioSource.Pause();
         }
     }
     public void StopClip(Audio.AudioClips.AudioClipRef audioClipRef)
     {
-        AudioClipInfo audioclip = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
-        if (audioclip != null)
+        AudioClipInfo audioClipInfo = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
+        if (audioClipInfo != null)
         {
-            ExtAudioSource exto = PlayingAudioSourceList.Find(item => item.AudioClipInfo.AudioClipRef == audioClipRef);
-            if (exto == null)
+            ExtAudioSource extAudioSource = PlayingAudioSourceList.Find(item => item.AudioClipInfo.AudioClipRef == audioClipRef);
+            if (extAudioSource == null)
             {
-                Debug.Log(string.Empty + audioClipRef.ToString() + "    Not In Playing List");
+                Debug.Log(audioClipRef.ToString() + "    Not In Playing List");
                 return;
             }
-            Debug.Log(string.Empty + audioClipRef.ToString() + "  Stoped");
+            Debug.Log(audioClipRef.ToString() + "  Stoped");
             // The source is not removed from PlayingAudioSourceList here; only RefreshPool moves
             // sources back to the free list.
-            exto.RefreshExtAudioSource();
+            extAudioSource.RefreshExtAudioSource();
         }
     }
     public void ResumeClip(Audio.AudioClips.AudioClipRef audioClipRef)
     {
-        AudioClipInfo audioclip = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
-        if (audioclip != null)
+        AudioClipInfo audioClipInfo = audioPlayerHelper.GetAudioClipInfo(audioClipRef);
+        if (audioClipInfo != null)
         {
-            ExtAudioSource exto = PlayingAudioSourceList.Find(item => item.AudioClipInfo.AudioClipRef == audioClipRef);
-            if (exto == null)
+            ExtAudioSource extAudioSource = PlayingAudioSourceList.Find(item => item.AudioClipInfo.AudioClipRef == audioClipRef);
+            if (extAudioSource == null)
             {
                 return;
             }
-            if (exto.isPause == false)
+            if (extAudioSource.isPause == false)
             {
                 return;
             }
-            exto.Resume();
+            extAudioSource.Resume();
         }
     }
     /// <summary>
@@ -179,21 +179,21 @@ public class AudioPlayerController : Singleton<AudioPlayerController>
     /// </summary>
     public void MuteAllAudioType(Audio.AudioClips.AudioClipType AudioClipType)
     {
-        foreach (ExtAudioSource eas in PlayingAudioSourceList)
+        foreach (ExtAudioSource extAudioSource in PlayingAudioSourceList)
         {
-            if (eas.AudioClipInfo.AudioClipType == AudioClipType)
+            if (extAudioSource.AudioClipInfo.AudioClipType == AudioClipType)
             {
-                eas.SetMute(true);
+                extAudioSource.SetMute(true);
             }
         }
     }
     public void UnMuteAllAudioType(Audio.AudioClips.AudioClipType AudioClipType)
     {
-        foreach (ExtAudioSource eas in PlayingAudioSourceList)
+        foreach (ExtAudioSource extAudioSource in PlayingAudioSourceList)
         {
-            if (eas.AudioClipInfo.AudioClipType == AudioClipType)
+            if (extAudioSource.AudioClipInfo.AudioClipType == AudioClipType)
             {
-                eas.SetMute(false);
+                extAudioSource.SetMute(false);
             }
         }
     }
@@ -220,19 +220,18 @@ public class AudioPlayerHelper : MonoBehaviour
     /// </summary>
     public AudioClipInfo GetAudioClipInfo(Audio.AudioClips.AudioClipRef audioClipRef)
     {
-        AudioClipInfo audioClipInfo = null;
-        AudioClipInfo audiocLip = AudioClipInfoList.Find(item => item.AudioClipRef == audioClipRef);
-        if (audiocLip == null)
+        AudioClipInfo audioClipInfo = AudioClipInfoList.Find(item => item.AudioClipRef == audioClipRef);
+        if (audioClipInfo == null)
         {
             Debug.Log("No Clip Type Added To The Prefab");
-            return audioClipInfo;
+            return null;
         }
-        if (audiocLip.AudioClip == null)
+        if (audioClipInfo.AudioClip == null)
         {
             Debug.Log("No Clip Assigned To The Prefab");
-            return audioClipInfo;
+            return null;
         }
-        return audiocLip;
+        return audioClipInfo;
         
     }
     

@@ -150,7 +150,7 @@ public class InventryCallBackController : MonoBehaviour {
 	
 	protected void MsgButtonSelected(object sender, ButtonClickEventArgs eventArgs)
     {    	
-        Debug.Log(string.Empty+ eventArgs.CurrentButton.ToString() + "    Clicked");
+        Debug.Log(eventArgs.CurrentButton.ToString() + "    Clicked");
         
         // When an inventory screen is current it is popped first, so the screen behind it shows
         // again.

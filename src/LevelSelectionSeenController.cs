@@ -63,7 +63,7 @@ public class LevelSelectionSeenController : InventryCallBackController {
 	
 	public void ButtonClickEventListener(object sender,ButtonClickEventArgs eventArgs)
 	{		
-	    Debug.Log(string.Empty+ eventArgs.CurrentButton.ToString() + "    Clicked");
+	    Debug.Log(eventArgs.CurrentButton.ToString() + "    Clicked");
 	    
 	    switch(eventArgs.CurrentScreen)
         {
