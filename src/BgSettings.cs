@@ -10,11 +10,11 @@ public class BgSettings : MonoBehaviour {
 
     public void Awake() {
 
-        // Needs a TileLayOut in the scene; without one GameMananager is null and this line throws.
-        TileLayOut GameMananager = FindObjectOfType(typeof(TileLayOut)) as TileLayOut;
+        // Needs a TileLayOut in the scene; without one tileLayOut is null and this line throws.
+        TileLayOut tileLayOut = FindObjectOfType(typeof(TileLayOut)) as TileLayOut;
         
         // Half the game area height plus a 30-unit margin, e.g. 1200 gives 630.
-        float TotalCanvasHeight = GameMananager.GetTotalHeightOfGameArea() / 2f + 30f;
+        float TotalCanvasHeight = tileLayOut.GetTotalHeightOfGameArea() / 2f + 30f;
 
         //when display height is greater than fixed game area update layout background
         if (LayOutTop.height < TotalCanvasHeight) {

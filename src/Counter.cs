@@ -18,17 +18,17 @@ public class Counter : MonoBehaviour {
 
     public void SetUpCounter()
     {
-        int _LevelDataHelper = LevelDataHelper.Instance.TargetCount;
+        int targetCount = LevelDataHelper.Instance.TargetCount;
 
         // Each move takes its indicator size plus 2 units, and both arrays must have an entry at
         // TargetCount. Size 40 with 5 moves gives 210 wide, offset (720-210)/2 = 255.
-        float totalIndicatorSize = (TileIndicatorSize[_LevelDataHelper] + 2f) * _LevelDataHelper;
+        float totalIndicatorSize = (TileIndicatorSize[targetCount] + 2f) * targetCount;
 
         float offsetPosition = (720 - (totalIndicatorSize)) / 2;
         
-        Background.sprite2D = TileIndicator[_LevelDataHelper];
+        Background.sprite2D = TileIndicator[targetCount];
 
-        Foreground.sprite2D = TileIndicator[_LevelDataHelper];
+        Foreground.sprite2D = TileIndicator[targetCount];
 
         Background.transform.localPosition = new Vector3(offsetPosition, 0, 0);
 

@@ -12,11 +12,11 @@ public class GameBGSetting : MonoBehaviour
 
     void Awake()
     {
-        // Needs exactly one TileLayOut in the scene by Awake; if none is found, tileClass is null
+        // Needs exactly one TileLayOut in the scene by Awake; if none is found, tileLayOut is null
         // and the next line throws.
-        TileLayOut tileClass = (TileLayOut)FindObjectOfType(typeof(TileLayOut));
-        int rows = tileClass.NumberOfRows;
-        int col = tileClass.NumberOfCols;
+        TileLayOut tileLayOut = (TileLayOut)FindObjectOfType(typeof(TileLayOut));
+        int rows = tileLayOut.NumberOfRows;
+        int col = tileLayOut.NumberOfCols;
         // Row and column counts not listed here, such as 5 rows by 3 columns or any 9-row board,
         // leave both overlays at their prefab scale.
         switch (rows)

@@ -183,8 +183,8 @@ public class GameData : Singleton<GameData>
             }
             return false;
         }
-        DataBool isInventystatus = (DataBool)PlayerPrefs.GetInt(inventryType.ToString(), (int)DataBool.False);
-        if (isInventystatus == DataBool.True)
+        DataBool inventryStatus = (DataBool)PlayerPrefs.GetInt(inventryType.ToString(), (int)DataBool.False);
+        if (inventryStatus == DataBool.True)
         {
             return true;
         }

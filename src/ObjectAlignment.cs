@@ -40,18 +40,18 @@ public class ObjectAlignment : MonoBehaviour {
         }
         // InPixel adds (XOffsetValue, YOffsetValue) screen pixels as a world distance; InUnit adds
         // the raw values as world units.
-        Vector3 _offsetpos = Camera.main.ScreenToWorldPoint(new Vector3(XOffsetValue , YOffsetValue , 0)) - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
-        Vector3 _offsetpos1 = new Vector3(XOffsetValue, YOffsetValue, 0);
+        Vector3 pixelOffset = Camera.main.ScreenToWorldPoint(new Vector3(XOffsetValue , YOffsetValue , 0)) - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
+        Vector3 unitOffset = new Vector3(XOffsetValue, YOffsetValue, 0);
 
         // Only YOffset picks the mode, and it applies to both X and Y values. Other Offset values
         // add nothing.
         switch (YOffset)
         {
             case Offset.InPixel:
-                position = position + _offsetpos;
+                position = position + pixelOffset;
                 break;
             case Offset.InUnit:
-                position = position + _offsetpos1;
+                position = position + unitOffset;
                 break;
         }
         // Keeps the object's own depth, since the converted points carry the camera-derived z.

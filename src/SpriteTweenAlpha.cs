@@ -30,28 +30,28 @@ public class SpriteTweenAlpha : MonoBehaviour {
 		
 		bool allChanged = false;
 		
-		foreach(SpriteRenderer eachMaterial in SpriteList){
+		foreach(SpriteRenderer eachSprite in SpriteList){
 			
 			// Null entries are skipped here and in Show.
-			if(eachMaterial == null)continue;
+			if(eachSprite == null)continue;
 			
 			// Reading .material gives each renderer its own material copy; the hide path later
 			// puts the saved shared material back.
-			Color CurrentColour = eachMaterial.material.color;
+			Color CurrentColour = eachSprite.material.color;
 			
 			if(_show){
 				CurrentColour.a = (CurrentColour.a > maxTween)?maxTween:CurrentColour.a + Time.deltaTime * 1;
 				
-				if(CurrentColour.a == maxTween){ eachMaterial.material.color = CurrentColour; continue; }
+				if(CurrentColour.a == maxTween){ eachSprite.material.color = CurrentColour; continue; }
 			}else{
 				CurrentColour.a = (CurrentColour.a < minTween)?minTween:CurrentColour.a - Time.deltaTime * 1;
 				
-				if(CurrentColour.a == minTween){ eachMaterial.material.color = CurrentColour; continue; }
+				if(CurrentColour.a == minTween){ eachSprite.material.color = CurrentColour; continue; }
 				
 			}
 			
 			allChanged = true;
-			eachMaterial.material.color = CurrentColour;
+			eachSprite.material.color = CurrentColour;
 		}
 		
 		if(!allChanged){
@@ -59,10 +59,10 @@ public class SpriteTweenAlpha : MonoBehaviour {
 			
 			if(!_show){
 				for(int count = 0; count < SpriteList.Length; count++){
-					SpriteRenderer eachMaterial = SpriteList[count];
-					if(eachMaterial == null)continue;
+					SpriteRenderer eachSprite = SpriteList[count];
+					if(eachSprite == null)continue;
 					
-					eachMaterial.material = orginalMaterial[count];
+					eachSprite.material = orginalMaterial[count];
 				}
 			}
 		}

@@ -62,7 +62,7 @@ public class TutorialGamePlayHelper : TutorialHelper
             InfoTweenHelper.Hide();
             // Without an InfoTweenHelper the hide-complete event never fires, so the tutorial
             // never reports completion.
-            InfoTweenHelper.TweeenHelpertHideComplete += InfoTweenHelper_TweeenHelpertHideCompletee;
+            InfoTweenHelper.TweeenHelpertHideComplete += InfoTweenHelper_TweeenHelpertHideComplete;
         }
 
         if (SpriteTweenAlpha != null)
@@ -79,9 +79,9 @@ public class TutorialGamePlayHelper : TutorialHelper
         InfoTweenHelper.TweeenHelperShowComplete -= InfoTweenHelper_TweeenHelperShowComplete;
         OnTutorialGamePlayShowComplete(EventArgs.Empty);
     }
-    protected void InfoTweenHelper_TweeenHelpertHideCompletee(object sender, EventArgs eventArgs)
+    protected void InfoTweenHelper_TweeenHelpertHideComplete(object sender, EventArgs eventArgs)
     {
-        InfoTweenHelper.TweeenHelpertHideComplete -= InfoTweenHelper_TweeenHelpertHideCompletee;
+        InfoTweenHelper.TweeenHelpertHideComplete -= InfoTweenHelper_TweeenHelpertHideComplete;
         OnTutorialGamePlayHideComplete(EventArgs.Empty);
     }
 }
