@@ -38,13 +38,11 @@ public class AddHelper : Singleton<AddHelper> {
     /// </summary>
     
     public void ShowTestAddForLevelSolutions() {        
-        // Index is never read; both test methods always raise AddSuccess at once.
-        Int32 Index = UnityEngine.Random.Range(0, 2);
+        // Both test methods always raise AddSuccess at once.
         OnAddHelperResult(new InGameMessageEventArgs(InGameMessage.AddSuccess));
     }
 
     public void ShowTestAddForUnLockingLevel() {
-        Int32 Index = UnityEngine.Random.Range(0, 2);
         OnAddHelperResult(new InGameMessageEventArgs(InGameMessage.AddSuccess));
     }
 

@@ -41,7 +41,7 @@ public class Counter : MonoBehaviour {
 
     public void Refresh()
     {
-        float _Value = ((float)LevelDataHelper.Instance.TargetCount - (float)LevelDataHelper.Instance.CurrentMoveCount) / LevelDataHelper.Instance.TargetCount;
+        float _Value = ((float)LevelDataHelper.Instance.TargetCount - LevelDataHelper.Instance.CurrentMoveCount) / LevelDataHelper.Instance.TargetCount;
 
         CounterSlider.value = _Value;
     }
@@ -50,10 +50,10 @@ public class Counter : MonoBehaviour {
     {
         isCounterTween = true;
 
-        float _From = ((float)LevelDataHelper.Instance.TargetCount - (float)LevelDataHelper.Instance.CurrentMoveCount) / LevelDataHelper.Instance.TargetCount;
+        float _From = ((float)LevelDataHelper.Instance.TargetCount - LevelDataHelper.Instance.CurrentMoveCount) / LevelDataHelper.Instance.TargetCount;
 
         // One move lower than _From: 10 moves with 3 used animates 0.7 to 0.6.
-        float _To = ((float)LevelDataHelper.Instance.TargetCount - ((float)LevelDataHelper.Instance.CurrentMoveCount + 1)) / LevelDataHelper.Instance.TargetCount;
+        float _To = ((float)LevelDataHelper.Instance.TargetCount - (LevelDataHelper.Instance.CurrentMoveCount + 1)) / LevelDataHelper.Instance.TargetCount;
 
 		CounterTween.from = _From;
 		CounterTween.to = _To;

@@ -383,9 +383,9 @@ public class GameSceneController : InventryCallBackController
     /// </summary>
     protected void TutorialComplete(object sender,System.EventArgs eventArgs)
     {
-        TutorialController script = (TutorialController)sender;
+        TutorialController tutorial = (TutorialController)sender;
 
-        script.TutorialComplete -= TutorialComplete;
+        tutorial.TutorialComplete -= TutorialComplete;
 
         InteractionController.SetInteraction(false);
         HUDController.Disabled();

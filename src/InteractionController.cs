@@ -63,8 +63,7 @@ public class InteractionController : MonoBehaviour {
 		            var Hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector3.zero);
 		            if(Hit.collider != null)
 		            {
-			            Tile Target = Hit.collider.GetComponent<Tile>();
-			            SelectedTile = Target;
+			            SelectedTile = Hit.collider.GetComponent<Tile>();
 			            touchStartPoint = Hit.point;
 		            }		            
 				}

@@ -54,7 +54,7 @@ public class LevelData : MonoBehaviour {
 		
 		// GamePlayMode.None runs anyway; the log is the only warning, and swipe input then ignores the
 		// level.
-		if(this.GamePlayMode == global::GamePlayMode.None)
+		if(this.GamePlayMode == GamePlayMode.None)
 		{
 			Debug.Log("===============================================Pls change game play mode to timmer or counter ==================");
 		}

@@ -30,8 +30,8 @@ public class LevelSelectionSeenController : InventryCallBackController {
 	{		
 		// Unsubscribing with a new delegate works because delegates for the same method and target
 		// compare equal.
-		Singleton<InAppPurchaseHelper>.Instance.InAppPurchaseResult -= new EventHandler<InGameMessageEventArgs>(PurchaseResult);;		
-		Singleton<FacebookHelper>.Instance.FacebookHelperResult -= new EventHandler<InGameMessageEventArgs>(FacebokResult);;	
+		Singleton<InAppPurchaseHelper>.Instance.InAppPurchaseResult -= new EventHandler<InGameMessageEventArgs>(PurchaseResult);		
+		Singleton<FacebookHelper>.Instance.FacebookHelperResult -= new EventHandler<InGameMessageEventArgs>(FacebokResult);	
 		Singleton<AddHelper>.Instance.AddHelperResult -= new EventHandler<InGameMessageEventArgs>(AddResult);
 		
 		MessageController.MsgButtonClicked -= new EventHandler<ButtonClickEventArgs>(MsgButtonSelected);

@@ -13,8 +13,6 @@ public class TargetColourSetUp : MonoBehaviour {
 	private TileController	TileController;
 	
 	void Awake(){
-		UI2DSprite CurrentTile = GetComponent<UI2DSprite>();
-		
 		// Without a TileController in the scene, every marker keeps its editor state.
 		TileController = (TileController)FindObjectOfType(typeof(TileController));
 		

@@ -17,7 +17,7 @@ public class SolutionData{
 	public SolutionData(){
 		Tile = null;
 		// The default step is a null tile swiping right.
-		SwipeDirection = global::SwipeDirection.SwipeRight;	
+		SwipeDirection = SwipeDirection.SwipeRight;	
 	}
 	
 	public SolutionData(Tile tile, SwipeDirection direction){

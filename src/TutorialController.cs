@@ -151,8 +151,7 @@ public class TutorialController : MonoBehaviour
                 RaycastHit2D hit2D = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
                 if (hit2D.collider != null)
                 {
-                    Tile tileObj = hit2D.collider.GetComponent<Tile>();
-                    SelectedTile = tileObj;
+                    SelectedTile = hit2D.collider.GetComponent<Tile>();
                     touchStartPoint = hit2D.point;
                 }
             }

@@ -35,7 +35,7 @@ public class UnLockedLevelController : MonoBehaviour
     {
         // Maps slider 0..1 to levels 1..lastLockedLevel, e.g. 0.5 with 21 levels gives round(10)+1
         // = 11.
-        var percentageFactor = (float) (lastLockedLevel - 1)*value;
+        var percentageFactor = (lastLockedLevel - 1)*value;
         int selectedLevel = (int)(Mathf.Round(percentageFactor)) + 1;
         if (selectedLevel!= SelectedNumber.ButtonHelper.ButtonIndex)
         {
