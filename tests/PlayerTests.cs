@@ -1,10 +1,10 @@
-// The game's jobs as a player reaches them: the example's scenes driven by typed commands, checked
+// What the game does as a player reaches it: the example's scenes driven by typed commands, checked
 // by what "show" prints or by the saved progress.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests : GameTest
+public class PlayerTests : GameTest
 {
     /// <summary>Opens level N after the splash, where the route to it doesn't matter.</summary>
     static void OpenLevel(int level)
