@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's value types: Vector2, Vector3, Quaternion, Color, Rect, Mathf
-// and Random.
+// Stand-in for the Unity engine's value types: Vector2, Vector3, Quaternion, Color, Rect and Mathf.
 using System;
 using System.Globalization;
 
@@ -126,12 +125,5 @@ namespace UnityEngine
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-    }
-
-    public static class Random
-    {
-        static readonly System.Random random = new System.Random();
-
-        public static int Range(int min, int max) { return random.Next(min, max); }
     }
 }
